@@ -571,7 +571,7 @@ public class Inventory : MonoBehaviour
 	
 	void ByFullApple()  //buyFull_AppleVer
     {
-		Debug.Log("Sending to Amazon for buy");
+		Debug.Log("Sending to Apple for buy");
 		Application.OpenURL("itms-apps://itunes.com/apps/exampleapp");
     }
 	

@@ -64,7 +64,7 @@ public class PetExperience : MonoBehaviour
         {
             curExp = curExp - maxExp;
             LvlUp();
-            maxExp = Mathf.FloorToInt(maxExp * 1.05f);
+            maxExp = maxExp * 105 / 100;
         }
 
         if (curLvl > 30)

@@ -43,8 +43,8 @@ public class PlayerStateSave : MonoBehaviour
     {
         while (true)
         {
-            // The interval is read from PlayerPrefs each cycle, so saveEvery is never used.
-            yield return new WaitForSeconds(PlayerPrefs.GetFloat("Save Every", 300));
+            // The interval is read from PlayerPrefs each cycle, with saveEvery as the default.
+            yield return new WaitForSeconds(PlayerPrefs.GetFloat("Save Every", saveEvery));
             if (autoSave)
             {
                 Debug.Log("Saving character data");

@@ -1,0 +1,10 @@
+namespace Syravia.Terrain.chunk
+{
+	public enum BlockTypes
+	{
+		None,
+		Stone,
+		Dirt,
+		Grass
+	}
+}

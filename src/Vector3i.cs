@@ -1,0 +1,17 @@
+namespace Syravia.MathLib
+{
+	/// A block position.
+	public struct Vector3i
+	{
+		public int x;
+		public int y;
+		public int z;
+
+		public Vector3i(int x, int y, int z)
+		{
+			this.x = x;
+			this.y = y;
+			this.z = z;
+		}
+	}
+}

@@ -1,0 +1,13 @@
+// Stand-in for the Unity engine: a coroutine waits this much game time.
+namespace UnityEngine
+{
+	public sealed class WaitForSeconds
+	{
+		internal readonly float seconds;
+
+		public WaitForSeconds(float seconds)
+		{
+			this.seconds = seconds;
+		}
+	}
+}
