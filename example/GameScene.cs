@@ -15,7 +15,7 @@ public class GameScene
 	public static readonly string[] arrowNames = { "Arrow", "Fire Arrow", "Magic Arrow", "Poisoned Arrow", "Explosive Arrow" };
 
 	readonly AudioClip[] clips = { new AudioClip() };
-	GameObject effect, camera, sound, castSound, hud;
+	GameObject camera, sound, castSound, hud;
 	SkillsModifier skills;
 	InventoryCollector collector;
 	InvEquipment equipment;
@@ -81,7 +81,7 @@ public class GameScene
 
 	void BuildPrefabs()
 	{
-		effect = Make("Effect", null);
+		GameObject effect = Make("Effect", null);
 		foreach (string arrowName in arrowNames)
 		{
 			GameObject go = Make(arrowName, null);
@@ -117,12 +117,12 @@ public class GameScene
 		fade.tag = "Fade";
 		fade.AddComponent<FadeDie>();
 		fade.AddComponent<GUITexture>().color = Color.clear;
-		Make("Quests", null).tag = "Quests";
-		objects["Quests"].AddComponent<QuestManager>().quests = new Quest[] { new Quest(), new Quest() };
-		objects["Quests"].GetComponent<QuestManager>().quests[0].name = "Wolves";
-		objects["Quests"].GetComponent<QuestManager>().quests[1].name = "Herbs";
-		Make("MOBManager", null).tag = "MOBManager";
-		objects["MOBManager"].AddComponent<MOBManagement>();
+		QuestManager quests = Make("Quests", null).AddComponent<QuestManager>();
+		quests.gameObject.tag = "Quests";
+		quests.quests = new Quest[] { new Quest(), new Quest() };
+		quests.quests[0].name = "Wolves";
+		quests.quests[1].name = "Herbs";
+		Make("MOBManager", null).AddComponent<MOBManagement>().gameObject.tag = "MOBManager";
 		GameObject items = Make("Inventory", null);
 		items.tag = "Inventory";
 		collector = items.AddComponent<InventoryCollector>();
