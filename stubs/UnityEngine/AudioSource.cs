@@ -10,7 +10,6 @@ namespace UnityEngine
 		public float dopplerLevel = 1;
 		public float pitch = 1;
 		public bool isPlaying;
-		public AudioClip lastOneShot;
 
 		public void Play()
 		{
@@ -24,7 +23,6 @@ namespace UnityEngine
 
 		public void PlayOneShot(AudioClip oneShot)
 		{
-			lastOneShot = oneShot;
 		}
 	}
 }

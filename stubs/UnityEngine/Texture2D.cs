@@ -1,20 +1,14 @@
-// Stand-in for the Unity engine: a texture of pixels.
+// Stand-in for the Unity engine: a texture of pixels (nothing is drawn, so none are kept).
 namespace UnityEngine
 {
 	public sealed class Texture2D : Texture
 	{
-		readonly Color[] pixels;
-		readonly int width;
-
 		public Texture2D(int width, int height)
 		{
-			this.width = width;
-			pixels = new Color[width * height];
 		}
 
 		public void SetPixel(int x, int y, Color color)
 		{
-			pixels[y * width + x] = color;
 		}
 
 		public void Apply()
