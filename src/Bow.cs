@@ -87,6 +87,7 @@ public class Bow : MonoBehaviour {
 		// animation cannot start a second shot.
 		if (attackTimer == 0 && arrowCount > 0 && gameItem != null && reloaded) {
 			reloaded = false;
+			string arrowName = gameItem.name;
 			if (gameItem.name == "Arrow") {
 				arrow = regularArrow;
 			} else if (gameItem.name == "Fire Arrow") {
@@ -109,8 +110,9 @@ public class Bow : MonoBehaviour {
 			// force 3 and bowForce 1 give 40 units per second.
 			motor.velocity = Camera.main.transform.forward * (force + skills.bowForce) * 10;
 			attackTimer = coolDown;
-			// One arrow of the equipped type is removed only after the arrow has been spawned.
-			AdjustArrowCount(-1);
+			// One arrow of the type drawn is removed only after the arrow has been spawned, even if
+			// the left hand changed during the draw.
+			inventory.Collect (arrowName, 0, -1);
 			if(settings.enableSound)
 			{
 				soundSource.audio.clip = sound[Random.Range(0,sound.Length)];

@@ -111,9 +111,9 @@ public class Bullet : MonoBehaviour {
                 Instantiate(m_DebrisPrefab, this.transform.position, this.transform.rotation);
             }
 
-            // settings is only set when an InventoryScript object exists; the impact sound reads
-            // it here.
-            if (m_ImpactSounds.Count > 0 && settings.enableSound)
+            // settings is only set when an InventoryScript object exists; without it the sound
+            // plays, as enableSound's default does.
+            if (m_ImpactSounds.Count > 0 && (settings == null || settings.enableSound))
             {
                 audio.playOnAwake = false;
                 audio.minDistance = 3.0f;

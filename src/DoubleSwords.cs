@@ -85,9 +85,8 @@ public class DoubleSwords : MonoBehaviour {
 				}
 		}
 		
-		// && binds tighter than ||, so the quick-access check only guards the controller button;
-		// Fire1 attacks even with quick access open.
-		if (Input.GetButton("Fire1") || MogaInput.GetKey(KeyCode.JoystickButton2) && !Inventory.QuickAccessActive()) {
+		// Neither Fire1 nor the controller button attacks while quick access is open.
+		if ((Input.GetButton("Fire1") || MogaInput.GetKey(KeyCode.JoystickButton2)) && !Inventory.QuickAccessActive()) {
 			if (attackTimer == 0) {
 				// The aim follows the mouse pointer only when mouse look, the MOGA controller and
 				// split touch controls are all off; otherwise it uses the screen centre.

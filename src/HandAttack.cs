@@ -103,8 +103,8 @@ public class HandAttack : MonoBehaviour
             }
         }
 
-        // && binds tighter than ||, so only the controller button respects the quick-access check.
-        if (Input.GetButton("Fire1") || MogaInput.GetKey(KeyCode.JoystickButton2) && !Inventory.QuickAccessActive())
+        // Neither Fire1 nor the controller button attacks while quick access is open.
+        if ((Input.GetButton("Fire1") || MogaInput.GetKey(KeyCode.JoystickButton2)) && !Inventory.QuickAccessActive())
         {
             if (attackTimer == 0)
             {

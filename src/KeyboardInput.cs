@@ -21,6 +21,7 @@ public class KeyboardInput : MonoBehaviour
 	string mText = string.Empty;
 	string mDefaultText = string.Empty;
 	Color mDefaultColor = Color.white;
+	bool mDoInit = true;
 
 	/// <summary>
 	/// Input field's current text.
@@ -72,8 +73,9 @@ public class KeyboardInput : MonoBehaviour
 	{
 		if (label == null) label = GetComponentInChildren<UILabel>();
 
-		if (label != null)
+		if (label != null && mDoInit)
 		{
+			mDoInit = false;
 			mDefaultText = label.text;
 			mDefaultColor = label.color;
 			label.supportEncoding = false;

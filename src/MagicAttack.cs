@@ -99,7 +99,7 @@ public class MagicAttack : MonoBehaviour
             }
         }
 
-        if (Input.GetButton("Fire1") || MogaInput.GetKey(KeyCode.JoystickButton2) && !Inventory.QuickAccessActive())
+        if ((Input.GetButton("Fire1") || MogaInput.GetKey(KeyCode.JoystickButton2)) && !Inventory.QuickAccessActive())
         {
             if (attackTimer == 0)
             {

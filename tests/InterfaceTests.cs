@@ -84,6 +84,8 @@ public class InterfaceTests : Play
 		Assert.Equal("Bob", Get<UILabel>("PlayerName").text);
 		game = new Commands(folder);
 		Assert.Equal("Bob", Get<UILabel>("PlayerName").text);
+		Do("select PlayerName", "type !\\n");
+		Assert.Equal("Bob!", Get<UILabel>("PlayerName").text);
 	}
 
 	[Fact]
