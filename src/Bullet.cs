@@ -46,8 +46,8 @@ public class Bullet : MonoBehaviour {
 			
 			// If a solid block lies between the origin and the hit point, the block shields the
 			// target and no damage is done.
-			bool killed = terrainLoader.RayCastForSolid(ray.origin, rh.point);
-			if (!killed) {
+			bool blocked = terrainLoader.RayCastForSolid(ray.origin, rh.point);
+			if (!blocked) {
 				if (hitObject.CompareTag("Enemy") || hitObject.CompareTag("NPC") || hitObject.CompareTag("Animal") || hitObject.CompareTag("Pet")) {
 					target = rh.collider.transform;
 					Health h = target.GetComponent<Health>();

@@ -102,8 +102,8 @@ public class DoubleSwords : MonoBehaviour {
 					GameObject hitObject = hit.collider.gameObject;
 					
 					// A solid block between camera and hit point blocks the strike.
-					bool killed = terrainLoader.RayCastForSolid(ray.origin, hit.point);
-					if (!killed) {
+					bool blocked = terrainLoader.RayCastForSolid(ray.origin, hit.point);
+					if (!blocked) {
 						if (hitObject.CompareTag("Enemy") || hitObject.CompareTag("NPC") || hitObject.CompareTag("Animal") || hitObject.CompareTag("Pet")) {
 							target = hit.collider.transform;
 							

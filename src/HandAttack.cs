@@ -122,7 +122,7 @@ public class HandAttack : MonoBehaviour
                 {
                     GameObject hitObject = hit.collider.gameObject;
 
-                    bool killed = terrainLoader.RayCastForSolid(ray.origin, hit.point);
+                    bool blocked = terrainLoader.RayCastForSolid(ray.origin, hit.point);
                     // h is read before the tag checks, so an NPC hit without a Health component
                     // fails on h.angry.
                     Health h = hitObject.GetComponent<Health>();
@@ -135,7 +135,7 @@ public class HandAttack : MonoBehaviour
                             return;
                         }
                     }
-                    if (!killed)
+                    if (!blocked)
                     {
                         // Pets are left out of the list, so hand attacks never hurt them, unlike
                         // the other weapons.

@@ -118,8 +118,8 @@ public class MagicAttack : MonoBehaviour
                 {
                     GameObject hitObject = hit.collider.gameObject;
 
-                    bool killed = terrainLoader.RayCastForSolid(ray.origin, hit.point);
-                    if (!killed)
+                    bool blocked = terrainLoader.RayCastForSolid(ray.origin, hit.point);
+                    if (!blocked)
                     {
                         if (hitObject.CompareTag("Enemy") || hitObject.CompareTag("NPC") || hitObject.CompareTag("Animal") || hitObject.CompareTag("Pet"))
                         {
