@@ -18,8 +18,7 @@ public class JoyCenter : MonoBehaviour
 	{
 		if (null != t)
 		{
-			Vector3 pos = t.position;
-			Vector3 zpos = pos;
+			Vector3 zpos = t.position;
 			zpos.z = 0f;
 			Vector3 parentPosition = t.parent.position;
 			Vector3 dc = zpos - parentPosition;
@@ -34,16 +33,14 @@ public class JoyCenter : MonoBehaviour
 		if (pressed && null != t) {
 			// Moves the knob under the touch point, then hands the press to the joystick as if it
 			// had been pressed on its collider, so dragging starts at once.
-			Ray c = UICamera.currentCamera.ScreenPointToRay(UICamera.lastTouchPosition);
-			float kl = 0f;
-			Vector3 jo = c.GetPoint(kl);
-			Vector3 joy1 = jo;
-			joy1.z = 0f;
+			Ray ray = UICamera.currentCamera.ScreenPointToRay(UICamera.lastTouchPosition);
+			Vector3 joyPosition = ray.GetPoint(0f);
+			joyPosition.z = 0f;
 			Vector3 joyParentPosition = t.parent.position;
-			Vector3 dc = joy1 - joyParentPosition;
-			joy1 = joyParentPosition + dc;
+			Vector3 dc = joyPosition - joyParentPosition;
+			joyPosition = joyParentPosition + dc;
 				
-			t.position = joy1;
+			t.position = joyPosition;
 			
 			if (null != joy) {
 				UICamera.currentTouch.pressed = collider;
