@@ -77,7 +77,7 @@ public class PetExperience : MonoBehaviour
         label.text = "Lvl " + curLvl;
         // Bar width scales linearly, e.g. 50 of 100 experience with barLength 400 gives an x scale
         // of 200.
-        float currentBarValue = barLength * ((float)curExp / (float)maxExp);
+        float currentBarValue = barLength * ((float)curExp / maxExp);
         var localScale = expBar.transform.localScale;
         localScale.x = currentBarValue;
         expBar.transform.localScale = localScale;
@@ -88,8 +88,8 @@ public class PetExperience : MonoBehaviour
     public void LvlUp() 
     {
         // The effect is parented to the pet so it moves with it; it is never destroyed here.
-        GameObject prefab = (GameObject)Instantiate(levelUpEffect, new Vector3(transform.position.x, transform.position.y, transform.position.z), transform.rotation);
-        prefab.transform.parent = transform;
+        GameObject effect = (GameObject)Instantiate(levelUpEffect, transform.position, transform.rotation);
+        effect.transform.parent = transform;
         
         curLvl++;
         controller.attackDamage += attackEachLvl;

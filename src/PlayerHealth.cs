@@ -251,8 +251,8 @@ public class PlayerHealth : MonoBehaviour
     void RespawnPlayer()
     {
         Debug.Log("Respawning player");
-        GameObject Fade = GameObject.FindWithTag("Fade");
-        FadeDie fades = Fade.GetComponent<FadeDie>();
+        GameObject fadeObject = GameObject.FindWithTag("Fade");
+        FadeDie fades = fadeObject.GetComponent<FadeDie>();
         fades.FadeBack(2);
         ifDie = false;
         // Respawn and LostExp are sent to this GameObject. LostExp reaches a PetExperience only if
